@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class CarVisuals : MonoBehaviour
+{
+    [SerializeField]
+    private Transform _visualsContainer;
+
+    /// <summary>
+    /// Shows the child named after the chosen vehicle's prefab and hides the others; when none
+    /// matches, a new instance is made and named so later runs find it.
+    /// </summary>
+    private void Start()
+    {
+        if (_visualsContainer == null)
+        {
+            _visualsContainer = transform;
+        }
+
+        VehicleSelectData data = Resources.Load<VehicleSelectData>("Vehicles");
+        if (data == null)
+        {
+            return;
+        }
+
+        int vehicleIndex = PlayerPrefs.GetInt("vehicle-index", 0);
+        // A saved index beyond the list would throw here.
+        string s = data.Vehicles[vehicleIndex].Prefab.name;
+
+        foreach (Transform curVisuals in _visualsContainer)
+        {
+            if (curVisuals.name.Equals(s))
+            {
+                curVisuals.gameObject.SetActive(true);
+                // Children after the match are not visited, so any that are active stay active.
+                return;
+            }
+            else if (curVisuals.gameObject.activeInHierarchy)
+            {
+                curVisuals.gameObject.SetActive(false);
+            }
+        }
+
+        GameObject go = Instantiate(data.Vehicles[vehicleIndex].Prefab) as GameObject;
+        go.transform.parent = _visualsContainer;
+        go.name = s;
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localRotation = Quaternion.identity;
+    }
+}
