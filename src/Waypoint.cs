@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Waypoint : MonoBehaviour
+{
+    public float nextDir;
+}
