@@ -26,18 +26,23 @@ public class CarVisuals : MonoBehaviour
         // A saved index beyond the list would throw here.
         string s = data.Vehicles[vehicleIndex].Prefab.name;
 
+        bool found = false;
         foreach (Transform curVisuals in _visualsContainer)
         {
             if (curVisuals.name.Equals(s))
             {
                 curVisuals.gameObject.SetActive(true);
-                // Children after the match are not visited, so any that are active stay active.
-                return;
+                found = true;
             }
             else if (curVisuals.gameObject.activeInHierarchy)
             {
                 curVisuals.gameObject.SetActive(false);
             }
+        }
+
+        if (found)
+        {
+            return;
         }
 
         GameObject go = Instantiate(data.Vehicles[vehicleIndex].Prefab) as GameObject;

@@ -40,6 +40,7 @@ public class MenuManager : MonoBehaviour {
             // Reuses a song that is already playing so returning to the menu does not start a
             // second copy.
             _songInstance = GameObject.Find("Song(Clone)") ?? Instantiate(_songPrefab) as GameObject;
+            DontDestroyOnLoad(_songInstance);
         }
     }
 

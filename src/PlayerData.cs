@@ -119,8 +119,13 @@ public class PlayerData : MonoBehaviour {
 
 
             float trackDist = Vector2.Distance( new Vector2( currentWP.position.x, currentWP.position.z), new Vector2( prevWP.position.x, prevWP.position.z) );
-            // stagaznam is still last frame's value here; it is refreshed further down from the
-            // helper placed at prevWP facing currentWP.
+            if(go != null)
+            {
+                go.transform.position = prevWP.position;
+                go.transform.eulerAngles = new Vector3( 0f, a, 0f );
+
+                stagaznam = go.transform.InverseTransformPoint( this.transform.position );
+            }
             dist1 = stagaznam.z / trackDist;
 
             // Continuous progress score for ranking, e.g. lap 2 on a 10-waypoint track, past
@@ -131,13 +136,6 @@ public class PlayerData : MonoBehaviour {
 
             
 
-            if(go != null)
-            {
-                go.transform.position = prevWP.position;
-                go.transform.eulerAngles = new Vector3( 0f, a, 0f );
-
-                stagaznam = go.transform.InverseTransformPoint( this.transform.position );
-            }
         }
        
         if( Globals.raceIsOn )

@@ -1,0 +1,9 @@
+using AdmobAdLib;
+
+public class AdvertManager : Singleton<AdvertManager>
+{
+    public void ShowAdmobInterstitial()
+    {
+        AdmobAd.Instance().ShowInterstitialAd();
+    }
+}
