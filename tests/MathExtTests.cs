@@ -18,6 +18,6 @@ public class MathExtTests
         Assert.Equal(0, MathExt.IndexOf(objects, null));
 
         Rect shadow = MathExt.ShadowRect(new Rect(1f, 2f, 10f, 20f), 3f);
-        Assert.Equal(new[] { 4f, 5f, 13f, 23f }, new[] { shadow.x, shadow.y, shadow.width, shadow.height });
+        Assert.Equal((4f, 5f, 13f, 23f), (shadow.x, shadow.y, shadow.width, shadow.height));
     }
 }
