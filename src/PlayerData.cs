@@ -58,7 +58,7 @@ public class PlayerData : MonoBehaviour {
 
     protected MCar _car;
 
-    public Vector3 stagaznam;
+    public Vector3 segmentPos;
     protected GameObject go;
 
     public Transform currentWP = null;
@@ -91,7 +91,7 @@ public class PlayerData : MonoBehaviour {
     protected int currentWP_index;
     public Vector3 relTr;
     protected Vector3 relativePos;
-    public float dist1;
+    public float segmentProgress;
 
     public Color _Color;
     public string _SpriteIconName;
@@ -124,13 +124,13 @@ public class PlayerData : MonoBehaviour {
                 go.transform.position = prevWP.position;
                 go.transform.eulerAngles = new Vector3( 0f, a, 0f );
 
-                stagaznam = go.transform.InverseTransformPoint( this.transform.position );
+                segmentPos = go.transform.InverseTransformPoint( this.transform.position );
             }
-            dist1 = stagaznam.z / trackDist;
+            segmentProgress = segmentPos.z / trackDist;
 
             // Continuous progress score for ranking, e.g. lap 2 on a 10-waypoint track, past
             // waypoint 3 and 40% along, gives 23.4.
-            _destination = _lap * ( _raceData.waypoints.Length ) + (prevWP_ind) + dist1;
+            _destination = _lap * ( _raceData.waypoints.Length ) + (prevWP_ind) + segmentProgress;
 
 
 
@@ -187,12 +187,12 @@ public class PlayerData : MonoBehaviour {
     private int getNextWP_index() {
         if (_raceData.waypoints != null && currentWP != null) {
             int ind = MathExt.IndexOf(_raceData.waypoints, currentWP);
-            int _nextInd = ind + 1;
+            int nextInd = ind + 1;
 
-            if (_nextInd >= _raceData.waypoints.Length)
-                _nextInd = 0;
+            if (nextInd >= _raceData.waypoints.Length)
+                nextInd = 0;
 
-            return _nextInd;
+            return nextInd;
         }
 
         return -1;
