@@ -30,15 +30,13 @@ public static class MathExt
     public static float DistanceFromLine(Vector2 P, Vector2 A, Vector2 B)
     {
         // Cross product over segment length; A and B must differ or this divides by zero.
-        float dist = Mathf.Abs( ( B.x - A.x ) * ( A.y - P.y ) - ( A.x - P.x ) * ( B.y - A.y ) ) / Mathf.Sqrt( Mathf.Pow( B.x - A.x, 2 ) + Mathf.Pow( B.y - A.y, 2 ) );
-        return dist;
+        return Mathf.Abs( ( B.x - A.x ) * ( A.y - P.y ) - ( A.x - P.x ) * ( B.y - A.y ) ) / Mathf.Sqrt( Mathf.Pow( B.x - A.x, 2 ) + Mathf.Pow( B.y - A.y, 2 ) );
     }
 
     // same as above, but for individual coordinates
     public static float DistanceFromLine(float Px, float Py, float Ax, float Ay, float Bx, float By)
     {
-        float dist = Mathf.Abs( (Bx-Ax)*(Ay-Py) - (Ax-Px)*(By-Ay) ) / Mathf.Sqrt( Mathf.Pow(Bx-Ax,2) + Mathf.Pow(By-Ay,2) );
-        return dist;
+        return Mathf.Abs( (Bx-Ax)*(Ay-Py) - (Ax-Px)*(By-Ay) ) / Mathf.Sqrt( Mathf.Pow(Bx-Ax,2) + Mathf.Pow(By-Ay,2) );
     }
 
     /// <summary>
@@ -46,35 +44,35 @@ public static class MathExt
     /// </summary>
     public static float Atan2Deg(float y, float x)
     {
-		float i = Mathf.Atan2(y, x);
-        i *= Mathf.Rad2Deg;
+		float angle = Mathf.Atan2(y, x);
+        angle *= Mathf.Rad2Deg;
 
-        if (i < 0)
-            i += 360;
+        if (angle < 0)
+            angle += 360;
 
-        return i;
+        return angle;
     }
 
     /// <summary>
-    /// Despite the name, the input is seconds; a negative value means no time and shows "--:--:--".
+    /// Time is in seconds; a negative value means no time and shows "--:--:--".
     /// </summary>
-    public static string formatTime(float milliseconds)
+    public static string formatTime(float time)
     {
-        if(milliseconds < 0)
+        if(time < 0)
             return "--:--:--";
 
-        int totalMillis = Mathf.FloorToInt(milliseconds * 1000);
+        int totalMillis = Mathf.FloorToInt(time * 1000);
 
         int seconds = totalMillis/1000;
         totalMillis = totalMillis % 1000;
 
-        int minutes = (int)seconds/60;
+        int minutes = seconds/60;
         seconds = seconds % 60;
 
 
         // Keeps hundredths; e.g. 83.456 gives 83456 ms, then 1 min 23 s 456 ms, shown as
         // "01:23:45".
-        totalMillis = Mathf.FloorToInt(totalMillis/10);
+        totalMillis = totalMillis/10;
 
 
         return (minutes < 10? "0":"") + minutes + ":" + (seconds < 10? "0":"") + seconds + ":" + (totalMillis < 10? "0":"") + totalMillis;
