@@ -24,12 +24,12 @@ public class CarVisuals : MonoBehaviour
 
         int vehicleIndex = PlayerPrefs.GetInt("vehicle-index", 0);
         // A saved index beyond the list would throw here.
-        string s = data.Vehicles[vehicleIndex].Prefab.name;
+        string vehicleName = data.Vehicles[vehicleIndex].Prefab.name;
 
         bool found = false;
         foreach (Transform curVisuals in _visualsContainer)
         {
-            if (curVisuals.name.Equals(s))
+            if (curVisuals.name.Equals(vehicleName))
             {
                 curVisuals.gameObject.SetActive(true);
                 found = true;
@@ -47,7 +47,7 @@ public class CarVisuals : MonoBehaviour
 
         GameObject go = Instantiate(data.Vehicles[vehicleIndex].Prefab) as GameObject;
         go.transform.parent = _visualsContainer;
-        go.name = s;
+        go.name = vehicleName;
         go.transform.localPosition = Vector3.zero;
         go.transform.localRotation = Quaternion.identity;
     }
